@@ -145,9 +145,7 @@ public static class Scenes
         Part(boss2, -1, 0, TypePath.path, false);
         var core = Part(boss2, 0, 0.5f, TypePath.path, true);
         Part(boss2, 1, 0, TypePath.path, false);
-        var electric = Add<Electric>("Electric", core.transform);
-        electric.explosionBulletPlayer = hit;
-        Box(electric.gameObject, 0.6f);
+        core.AddComponent<Electric>().explosionBulletPlayer = hit;
         var enemies = new[] { Enemy("EnemyA", TypePath.path, true), Enemy("EnemyB", TypePath.path, true), Enemy("EnemyDrop", TypePath.line, false), boss1, boss2 };
         var drops = new GameObject[4];
         for (int i = 0; i < 4; i++) drops[i] = Enemy("Drop" + (char)('A' + i), TypePath.line, false);
