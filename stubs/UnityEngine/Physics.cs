@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         public bool isTrigger;
         internal bool Active => gameObject.activeInHierarchy && isEnabled && !destroyed;
+        void OnDisable() => Physics2D.Leave(this);
         internal virtual Vector2 Extents => Vector2.zero;
         internal bool Overlaps(Collider2D other)
         {
@@ -79,6 +80,7 @@ namespace UnityEngine
         }
 
         internal static void Reset() => touching.Clear();
+        internal static void Leave(Collider2D c) => touching.RemoveWhere(pair => pair.Item1 == c.id || pair.Item2 == c.id);
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
         {
