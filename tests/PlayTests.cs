@@ -133,7 +133,13 @@ public class PlayTests : GameTest
         Assert.NotNull(explosion);
         Engine.Run(1);
         Assert.False(explosion.activeSelf);
+    }
 
+    [Fact]
+    public void BulletsAndItemsThatLeaveTheScreenGoBackToTheirPools()
+    {
+        Classic((2, 1, false, 1, 30, 0, -1));
+        Engine.Run(2);
         var bullets = UbhObjectPool.Instance.GetComponentsInChildren<BulletController>(true);
         Assert.InRange(bullets.Length, 2, 6);
         Assert.All(bullets.Where(b => b.gameObject.activeSelf), b => Assert.True(b.transform.position.y < Height / 2 + 0.2f));
