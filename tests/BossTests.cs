@@ -10,7 +10,7 @@ public class BossTests : GameTest
 
     static void BossLevel(int id)
     {
-        Classic((id, 1, false, 1, 8, 2, id == 3 ? 12 : 13));
+        Classic((id, 1, false, 1, 8, 2, id == 3 ? 12 : 13), (2, 1, false, 1, 30, 0, -1));
         foreach (var gun in Ship.LvPlayers) gun.SetActive(false);
         Ship.GetComponent<BoxCollider2D>().enabled = false;
         Assert.True(RunUntil(() => RightBoss != null && LeftBoss != null, 3));
@@ -56,7 +56,7 @@ public class BossTests : GameTest
         Assert.Equal(200, Ship.coin);
         var explosion = UI.genEnemy_Right.GetComponentInChildren<ExplosionBoss>();
         Engine.Run(1.1f);
-        Assert.False(explosion.gameObject.activeSelf);
+        Assert.True(explosion != null && !explosion.gameObject.activeSelf);
     }
 
     [Fact]
@@ -76,7 +76,9 @@ public class BossTests : GameTest
         spawner.listPath.AddRange(spawner.path.listPath[2]);
         var enemy = EnemyPrefab(1).Spawn(spawner.transform, spawner.transform.position);
         Engine.Run(spawner.speedMove + 1);
-        Assert.True(enemy.activeSelf);
+        var position = enemy.transform.position;
+        Engine.Frame();
+        Assert.NotEqual(position, enemy.transform.position);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public class ShipTests : GameTest
     public void EnemyBulletsAndRammingHurtTheShipUnlessShielded()
     {
         Classic();
-        UI.genEnemy_Left.level = UI.genEnemy_Right.level = 15;
+        UI.genEnemy_Left.level = UI.genEnemy_Right.level = 20;
         Engine.Run(0.2f);
         var bullet = UbhObjectPool.Instance.GetGameObject(EnemyBullet, Ship.transform.position);
         Engine.Frame();
