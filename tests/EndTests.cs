@@ -47,6 +47,7 @@ public class EndTests : GameTest
         Assert.Equal(50, PlayerPrefs.GetInt("ScoreClassic"));
 
         Do("click Home", "click Freestyle", "wait 0.1");
+        Assert.False(Manager.Instance.isEndGame);
         Ship.AddCoin(70);
         Ship.OnHit(100);
         Do("wait 0.1", "click Cancel");

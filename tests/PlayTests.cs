@@ -73,7 +73,7 @@ public class PlayTests : GameTest
             return spawned;
         }
         Assert.Equal(15, Spawns(38.9f, 98.9f));
-        Assert.Contains(speeds, s => s != 3 && s != 5);
+        Assert.Contains(speeds, s => s > 3 && s < 5);
         Assert.Equal(20, Spawns(130.9f, 190.9f));
         speeds.Clear();
         Spawns(310, 350);
