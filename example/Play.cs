@@ -18,6 +18,7 @@ public static class Play
             SceneManager.buildScenes.Add(Scenes.Game);
         }
         Engine.Reset();
+        Application.identifier = "com.company.shooter";
         SceneManager.LoadScene(0);
     }
 

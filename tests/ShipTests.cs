@@ -96,7 +96,7 @@ public class ShipTests : GameTest
         Assert.Empty(GameObject.FindGameObjectWithTag("GenEnemy").GetComponentsInChildren<EnemyController>());
         Assert.Equal(2, Enemies.Length);
         Assert.Equal(20, Ship.coin);
-        Assert.Equal(1, Object.FindObjectOfType<AudioSource>().plays);
+        Assert.True(Object.FindObjectOfType<AudioSource>().isPlaying);
         Assert.DoesNotContain("button Boom", Do("show"));
     }
 

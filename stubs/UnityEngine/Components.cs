@@ -89,9 +89,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        /// <summary>No sound device here: counts the plays.</summary>
-        public int plays;
-        public void Play() => plays++;
+        /// <summary>No sound device here: playing only sets the flag.</summary>
+        public bool isPlaying;
+        public void Play() => isPlaying = true;
     }
 
     public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, Android }

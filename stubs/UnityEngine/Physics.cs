@@ -34,7 +34,7 @@ namespace UnityEngine
         public bool isKinematic;
         public float gravityScale = 1;
         public float mass = 1;
-        public void AddForce(Vector2 force) { if (!isKinematic) velocity += force * Engine.FrameTime / mass; }
+        public void AddForce(Vector2 force) { if (!isKinematic) velocity += force * (Engine.FrameTime / mass); }
         public void AddTorque(float torque) { if (!isKinematic) angularVelocity += torque * Engine.FrameTime / mass * Mathf.Rad2Deg; }
     }
 
@@ -103,7 +103,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -116,7 +115,7 @@ namespace UnityEngine
                 Vector3 p = b.transform.position, s = b.transform.lossyScale;
                 return Mathf.Abs(ray.origin.x - p.x) <= Mathf.Abs(b.size.x * s.x) / 2 && Mathf.Abs(ray.origin.y - p.y) <= Mathf.Abs(b.size.y * s.y) / 2;
             }).OrderBy(b => b.transform.position.z).FirstOrDefault();
-            hit = new RaycastHit { collider = box, point = box == null ? Vector3.zero : new Vector3(ray.origin.x, ray.origin.y, box.transform.position.z) };
+            hit = new RaycastHit { collider = box };
             return box != null;
         }
     }

@@ -46,16 +46,15 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
-        public float minValue, maxValue = 1;
         float current;
 
-        /// <summary>A new value is clamped and sent to onValueChanged.</summary>
+        /// <summary>A new value is clamped to 0..1 and sent to onValueChanged.</summary>
         public float value
         {
             get => current;
             set
             {
-                var v = Mathf.Clamp(value, minValue, maxValue);
+                var v = Mathf.Clamp01(value);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);
