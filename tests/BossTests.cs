@@ -11,7 +11,7 @@ public class BossTests : GameTest
     static void BossLevel(int id)
     {
         Classic((id, 1, false, 1, 8, 2, id == 3 ? 12 : 13), (2, 1, false, 1, 30, 0, -1));
-        foreach (var gun in Ship.LvPlayers) gun.SetActive(false);
+        HoldFire();
         Ship.GetComponent<BoxCollider2D>().enabled = false;
         Assert.True(RunUntil(() => RightBoss != null && LeftBoss != null, 3));
     }

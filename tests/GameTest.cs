@@ -64,5 +64,11 @@ public abstract class GameTest
         if (levels.Length > 0) Levels(levels);
     }
 
+    /// <summary>Turns the ship's guns off, so that no bullet of its own decides a test.</summary>
+    protected static void HoldFire()
+    {
+        foreach (var gun in Ship.LvPlayers) gun.SetActive(false);
+    }
+
     protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 }

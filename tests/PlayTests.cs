@@ -9,11 +9,6 @@ public class PlayTests : GameTest
     static float Width => 2 * Camera.main.orthographicSize * Screen.width / Screen.height;
     static float Height => 2 * Camera.main.orthographicSize;
 
-    static void HoldFire()
-    {
-        foreach (var gun in Ship.LvPlayers) gun.SetActive(false);
-    }
-
     [Fact]
     public void ClassicPlaysTheDataLevelByLevel()
     {

@@ -104,7 +104,7 @@ public class ShipTests : GameTest
     public void LaserKillsTheEnemiesAboveTheShipUntilItEndsAndIsOffAfterAContinue()
     {
         Classic((2, 1, false, 0.2f, 30, 0, -1));
-        foreach (var gun in Ship.LvPlayers) gun.SetActive(false);
+        HoldFire();
         Assert.True(RunUntil(() => Enemies.Length == 2, 3));
         var above = Enemies[0];
         var aside = Enemies[1];
