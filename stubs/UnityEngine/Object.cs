@@ -52,7 +52,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -178,14 +177,15 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-        public void SetParent(Transform newParent, bool worldPositionStays = true)
+        public void SetParent(Transform newParent)
         {
             Vector3 world = position, euler = eulerAngles;
             bool was = gameObject.activeInHierarchy;
             parentTransform?.children.Remove(this);
             parentTransform = newParent;
             newParent?.children.Add(this);
-            if (worldPositionStays) { position = world; eulerAngles = euler; }
+            position = world;
+            eulerAngles = euler;
             if (!Engine.building && was != gameObject.activeInHierarchy) Engine.Propagate(gameObject, !was);
         }
 
