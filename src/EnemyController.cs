@@ -55,11 +55,10 @@ public class EnemyController : MonoBehaviour
     private void OnEnable()
     {
         listPath.Clear();
+        genEnemy = transform.GetComponentInParent<GenEnemy>();
 
         if (!isChildOfBoss)
         {
-
-            genEnemy = transform.GetComponentInParent<GenEnemy>();
 
             // A path value of -1 for this level keeps the prefab's sprite. Otherwise the sprite is
             // picked by the level's typePath entry.

@@ -82,6 +82,17 @@ public class BossTests : GameTest
     }
 
     [Fact]
+    public void APartThatCanMoveSetsOffAsItsBossWakes()
+    {
+        EnemyPrefab(4).GetComponentsInChildren<EnemyController>(true)[2].canMove = true;
+        BossLevel(4);
+        var parts = RightBoss.GetComponentsInChildren<EnemyController>();
+        Engine.Run(0.06f);
+        Assert.Equal(new Vector3(-1, 0, 0), parts[0].transform.localPosition);
+        Assert.NotEqual(new Vector3(1, 0, 0), parts[2].transform.localPosition);
+    }
+
+    [Fact]
     public void ElectricAbsorbsPlayerBulletsAndKillsTheShip()
     {
         BossLevel(4);
