@@ -75,8 +75,8 @@ public class BossController : MonoBehaviour
 
     /// <summary>
     /// A boss on a path moves as a whole, so only its own tweens are killed. A static boss moves
-    /// its children instead, so their tweens are killed and they are reset to the boss centre for
-    /// the next enable.
+    /// its children instead, so their tweens and its own entry slide are killed and the children
+    /// are reset to the boss centre for the next enable.
     /// </summary>
     private void OnDisable()
     {
@@ -92,6 +92,7 @@ public class BossController : MonoBehaviour
                 listChild.transform.DOKill();
                 listChild.transform.localPosition = Vector3.zero;
             }
+            transform.DOKill();
         }
     }
 
@@ -172,11 +173,12 @@ public class BossController : MonoBehaviour
 
     /// <summary>
     /// A moving boss explodes where it is. A static boss uses its first child past the middle of
-    /// the child list, with the point clamped to x in [-2.5, 2.5] and y in [-4.5, 4.5].
+    /// the child list, with the point clamped to x in [-2.5, 2.5] and y in [-4.5, 4.5], or where
+    /// it is when no child is past the middle.
     /// </summary>
     public Vector3 ExplosionPos()
     {
-        var pos = new Vector3();
+        var pos = transform.position;
 
         if (isMove)
         {
@@ -189,8 +191,8 @@ public class BossController : MonoBehaviour
 
             foreach (var child in childs)
             {
-                // With 5 children, 5 / 2 = 2, so the child at position 3 is used. With 0 or 1
-                // child no child passes the test, and the result is the origin.
+                // With 5 children, 5 / 2 = 2, so the child at position 3 is used. With 2 or fewer
+                // children no child passes the test, and the boss's own position is used.
                 if (i > childs.Length / 2)
                 {
                     pos = child.transform.position;

@@ -897,7 +897,7 @@ public class UIManager : MonoBehaviour
 
     /// <summary>
     /// The slider value is saved and used as the volume. A value above 0 shows the active icon;
-    /// only exactly 0 shows the muted icon. Only the first sound icon is updated.
+    /// only exactly 0 shows the muted icon. Both sound icons are updated.
     /// </summary>
     public void ChangeAudioSlider()
     {
@@ -907,10 +907,12 @@ public class UIManager : MonoBehaviour
         if (PlayerPrefs.GetFloat("Audio") > 0)
         {
             sound.sprite = activeSound;
+            sound1.sprite = activeSound;
         }
         else
         {
             sound.sprite = deactiveSound;
+            sound1.sprite = deactiveSound;
         }
     }
 
