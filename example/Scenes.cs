@@ -205,7 +205,7 @@ public static class Scenes
         ui.countDownItemObj = Go("CountDownItem", p, active: false);
         ui.coundDownItem = Img("CountDownItemBar", ui.countDownItemObj.transform);
         ui.countDownAim = Img("CountDownAim", p, false);
-        ui.countDownDantoa = Img("CountDownSpread", p, false);
+        ui.countDownSpread = Img("CountDownSpread", p, false);
         ui.countDownLaser = Img("CountDownLaser", p, false);
         ui.countDownShield = Img("CountDownShield", p, false);
         ui.countDownMagnet = Img("CountDownMagnet", p, false);
@@ -277,7 +277,7 @@ public static class Scenes
         pc.objectPool = pool;
         pc.pointBornPlayer = Go("PointBornPlayer", null, 0, -3.5f).transform;
         pc.shield = Go("Shield", ship.transform, active: false);
-        pc.timeItemActive = 8; pc.AimtimeItemActive = 6; pc.DantoatimeItemActive = 6;
+        pc.timeItemActive = 8; pc.AimtimeItemActive = 6; pc.SpreadtimeItemActive = 6;
         pc.LasertimeItemActive = 5; pc.ShieldtimeItemActive = 6; pc.MagnettimeItemActive = 8;
         ship.AddComponent<ShakeCamera>();
         Box(ship, 0.8f);

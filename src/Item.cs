@@ -83,9 +83,9 @@ public class Item : MonoBehaviour
                 case 6:
                     {
                         PlaneController.Instance.AddSpreadBulletItem();
-                        PlaneController.Instance.isDantoaCountDown = true;
-                        PlaneController.Instance.DantoastartTime = Time.time;
-                        UIManager.Instance.ActiveCountDownDantoa(1);
+                        PlaneController.Instance.isSpreadCountDown = true;
+                        PlaneController.Instance.SpreadstartTime = Time.time;
+                        UIManager.Instance.ActiveCountDownSpread(1);
                         break;
                     }
                 case 7:

@@ -43,9 +43,9 @@ public class PlaneController : MonoBehaviour
     public float AimstartTime;
     public float AimtimeItemActive;
 
-    public bool isDantoaCountDown;
-    public float DantoastartTime;
-    public float DantoatimeItemActive;
+    public bool isSpreadCountDown;
+    public float SpreadstartTime;
+    public float SpreadtimeItemActive;
 
     public bool isLaserCountDown;
     public float LaserstartTime;
@@ -100,13 +100,13 @@ public class PlaneController : MonoBehaviour
                 ResetAim();
             }
         }
-        if (isDantoaCountDown)
+        if (isSpreadCountDown)
         {
-            UIManager.Instance.ActiveCountDownDantoa(1 - (Time.time - DantoastartTime) / DantoatimeItemActive);
-            if (Time.time - DantoastartTime >= DantoatimeItemActive)
+            UIManager.Instance.ActiveCountDownSpread(1 - (Time.time - SpreadstartTime) / SpreadtimeItemActive);
+            if (Time.time - SpreadstartTime >= SpreadtimeItemActive)
             {
-                isDantoaCountDown = false;
-                ResetDantoa();
+                isSpreadCountDown = false;
+                ResetSpread();
             }
         }
         if (isLaserCountDown)
@@ -500,9 +500,9 @@ public class PlaneController : MonoBehaviour
         SetShoot();
     }
 
-    public void ResetDantoa()
+    public void ResetSpread()
     {
-        UIManager.Instance.DeactiveCountDownDantoa();
+        UIManager.Instance.DeactiveCountDownSpread();
         bulletSpread.SetActive(false);
         SetShoot();
     }

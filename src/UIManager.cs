@@ -40,7 +40,7 @@ public class UIManager : MonoBehaviour
 
     public Image coundDownItem;
     public Image countDownAim;
-    public Image countDownDantoa;
+    public Image countDownSpread;
     public Image countDownLaser;
     public Image countDownShield;
     public Image countDownMagnet;
@@ -139,7 +139,7 @@ public class UIManager : MonoBehaviour
     {
         //Disable bool checkCountDonw item
         player.isAimCountDown = false;
-        player.isDantoaCountDown = false;
+        player.isSpreadCountDown = false;
         player.isMagnetCountDown = false;
         player.isLaserCountDown = false;
         player.isShieldCountDown = false;
@@ -147,7 +147,7 @@ public class UIManager : MonoBehaviour
 
         //Disable Panel countDown Item
         DeactiveCountDownAim();
-        DeactiveCountDownDantoa();
+        DeactiveCountDownSpread();
         DeactiveCountDownItem();
         DeactiveCountDownLaser();
         DeactiveCountDownMagnet();
@@ -673,10 +673,10 @@ public class UIManager : MonoBehaviour
         countDownAim.fillAmount = time;
     }
 
-    public void ActiveCountDownDantoa(float time)
+    public void ActiveCountDownSpread(float time)
     {
-        countDownDantoa.gameObject.SetActive(true);
-        countDownDantoa.fillAmount = time;
+        countDownSpread.gameObject.SetActive(true);
+        countDownSpread.fillAmount = time;
     }
 
     public void ActiveCountDownLaser(float time)
@@ -717,10 +717,10 @@ public class UIManager : MonoBehaviour
         countDownAim.fillAmount = 1;
     }
 
-    public void DeactiveCountDownDantoa()
+    public void DeactiveCountDownSpread()
     {
-        countDownDantoa.gameObject.SetActive(false);
-        countDownDantoa.fillAmount = 1;
+        countDownSpread.gameObject.SetActive(false);
+        countDownSpread.fillAmount = 1;
     }
 
     public void DeactiveCountDownLaser()
