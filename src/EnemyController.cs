@@ -307,7 +307,7 @@ public class EnemyController : MonoBehaviour
     {
         if (!isRotate)
         {
-            transform.DOLocalRotate(new Vector3(0, 0, TinhGoc(listPath[i + 1], listPath[i]) + 90), 0.1f, RotateMode.Fast);
+            transform.DOLocalRotate(new Vector3(0, 0, CalculateAngle(listPath[i + 1], listPath[i]) + 90), 0.1f, RotateMode.Fast);
         }
     }
 
@@ -315,11 +315,11 @@ public class EnemyController : MonoBehaviour
     /// This gives the angle from +x in degrees, negative when going down. For example, (0,0) to
     /// (1,-1) gives -45.
     /// </summary>
-    float TinhGoc(Vector2 vec2, Vector2 vec1)
+    float CalculateAngle(Vector2 vec2, Vector2 vec1)
     {
-        Vector2 vectorTinhGoc = vec2 - vec1;
+        Vector2 direction = vec2 - vec1;
         float slopeSign = vec2.y < vec1.y ? -1 : 1;
-        return Vector2.Angle(Vector2.right, vectorTinhGoc) * slopeSign;
+        return Vector2.Angle(Vector2.right, direction) * slopeSign;
     }
 
     public void ToLine()
