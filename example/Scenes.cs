@@ -203,7 +203,7 @@ public static class Scenes
         ui.healthObj = Go("Health", p);
         ui.healthBar = Img("HealthBar", ui.healthObj.transform);
         ui.countDownItemObj = Go("CountDownItem", p, active: false);
-        ui.coundDownItem = Img("CountDownItemBar", ui.countDownItemObj.transform);
+        ui.countDownItem = Img("CountDownItemBar", ui.countDownItemObj.transform);
         ui.countDownAim = Img("CountDownAim", p, false);
         ui.countDownSpread = Img("CountDownSpread", p, false);
         ui.countDownLaser = Img("CountDownLaser", p, false);

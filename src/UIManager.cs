@@ -38,7 +38,7 @@ public class UIManager : MonoBehaviour
 
     public Image healthBar;
 
-    public Image coundDownItem;
+    public Image countDownItem;
     public Image countDownAim;
     public Image countDownSpread;
     public Image countDownLaser;
@@ -664,7 +664,7 @@ public class UIManager : MonoBehaviour
     public void ActiveCountDownItem(float time)
     {
         countDownItemObj.SetActive(true);
-        coundDownItem.fillAmount = time;
+        countDownItem.fillAmount = time;
     }
 
     public void ActiveCountDownAim(float time)
@@ -708,7 +708,7 @@ public class UIManager : MonoBehaviour
     public void DeactiveCountDownItem()
     {
         countDownItemObj.SetActive(false);
-        coundDownItem.fillAmount = 1;
+        countDownItem.fillAmount = 1;
     }
 
     public void DeactiveCountDownAim()
