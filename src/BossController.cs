@@ -151,7 +151,7 @@ public class BossController : MonoBehaviour
             }
             else
             {
-                var itemTem = Instantiate(item, ExplosionPos(), Quaternion.identity);
+                Instantiate(item, ExplosionPos(), Quaternion.identity);
             }
         }
 

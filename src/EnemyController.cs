@@ -330,7 +330,7 @@ public class EnemyController : MonoBehaviour
         posOfQueue = new Vector3((width - 1) / ((genEnemy.data.count[genEnemy.level] * 2) / row - 1) * (index % 4) + 0.5f - (width / 2),
             height / 2 - ((index / 4) + 1), 0f);
         transform.DORotate(new Vector3(0, 0, -90), 1f, RotateMode.Fast);
-        var DOMove = transform.DOMove(posOfQueue, 1f).OnComplete(Fall);
+        transform.DOMove(posOfQueue, 1f).OnComplete(Fall);
     }
 
     /// <summary>
