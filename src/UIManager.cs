@@ -154,7 +154,6 @@ public class UIManager : MonoBehaviour
         DeactiveCountDownShield();
 
         Time.timeScale = 1;
-        Time.timeScale = 1;
 
         //Restart level
         genEnemy_Left.level = 0;
