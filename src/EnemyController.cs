@@ -171,67 +171,67 @@ public class EnemyController : MonoBehaviour
 
             if (random == 0)
             {
-                GameObject itema = Item[0].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[0].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
             else if (random == 9)
             {
-                GameObject itema = Item[1].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[1].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
             else if (random == 15)
             {
-                GameObject itema = Item[2].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[2].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
             else if (random == 26)
             {
-                GameObject itema = Item[3].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[3].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
             else if (random == 34)
             {
-                GameObject itema = Item[4].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[4].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
             else if (random == 40)
             {
-                GameObject itema = Item[5].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[5].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
             else if (random == 48)
             {
-                GameObject itema = Item[6].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[6].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
             else if (random == 58)
             {
-                GameObject itema = Item[7].Spawn(objectPool, transform.position);
+                GameObject itemObj = Item[7].Spawn(objectPool, transform.position);
                 var random1 = Random.Range(-5, 5);
                 var random2 = Random.Range(30, 35);
-                itema.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
-                itema.GetComponent<Rigidbody2D>().AddTorque(4.5f);
+                itemObj.GetComponent<Rigidbody2D>().AddForce(new Vector2(random1, random2));
+                itemObj.GetComponent<Rigidbody2D>().AddTorque(4.5f);
             }
 
             for (int i = 0; i < countCoin; i++)
@@ -280,22 +280,22 @@ public class EnemyController : MonoBehaviour
 
                 genEnemy.ClearListPath();
             }
-            var DOMove = transform.DOPath(listPath.ToArray(), speedMove, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear).SetLookAt(0.001f);
+            var pathTween = transform.DOPath(listPath.ToArray(), speedMove, PathType.CatmullRom, PathMode.TopDown2D).SetEase(Ease.Linear).SetLookAt(0.001f);
             var boss = FindObjectOfType<BossController>();
 
             // While any boss exists, path enemies loop forever. Otherwise queued enemies move into
             // formation, and the rest are removed at the end of the path.
             if (boss != null)
             {
-                DOMove.SetLoops(-1);
+                pathTween.SetLoops(-1);
             }
             else if (!genEnemy.isQueue)
             {
-                DOMove.OnComplete(EnemyDie);
+                pathTween.OnComplete(EnemyDie);
             }
             else
             {
-                DOMove.OnComplete(ToLine);
+                pathTween.OnComplete(ToLine);
             }
         }
     }
