@@ -48,7 +48,7 @@ public class GenEnemy : MonoBehaviour
         }
         else
         {
-            StartCoroutine(SetupEnemy2());
+            StartCoroutine(SetupEnemyFreestyle());
         }
     }
 
@@ -268,7 +268,7 @@ public class GenEnemy : MonoBehaviour
         ClearListPath();
     }
 
-    IEnumerator SetupEnemy2()
+    IEnumerator SetupEnemyFreestyle()
     {
         // Spawners are staggered by Id and then by side, so their first enemies do not arrive
         // together.
