@@ -244,26 +244,26 @@ public class UIManager : MonoBehaviour
         {
             if (Advertisements.Instance.IsInterstitialAvailable())
             {
-                // Pause2 runs from the ad's completion callback, so time keeps running and the
-                // pause panel stays hidden until the interstitial closes.
+                // ShowPausePanel runs from the ad's completion callback, so time keeps running and
+                // the pause panel stays hidden until the interstitial closes.
                 Advertisements.Instance.ShowInterstitial(() =>
                 {
-                    Pause2();
+                    ShowPausePanel();
                 });
             }
             else
             {
-                Pause2();
+                ShowPausePanel();
             }
         }
         else
         {
-            Pause2();
+            ShowPausePanel();
         }
 
     }
 
-    public void Pause2()
+    public void ShowPausePanel()
     {
         // Time.timeScale of 0 freezes scaled time; every path that leaves the pause panel (resume,
         // restart, home, back) sets it back to 1.
@@ -375,25 +375,25 @@ public class UIManager : MonoBehaviour
         {
             if (Advertisements.Instance.IsInterstitialAvailable())
             {
-                // GameOver2 is deferred to the interstitial's completion callback; the game-over
-                // panel, score save and enemy cleanup happen only after the ad closes.
+                // ShowGameOverPanel is deferred to the interstitial's completion callback; the
+                // game-over panel, score save and enemy cleanup happen only after the ad closes.
                 Advertisements.Instance.ShowInterstitial(() =>
                 {
-                    GameOver2();
+                    ShowGameOverPanel();
                 });
             }
             else
             {
-                GameOver2();
+                ShowGameOverPanel();
             }
         }
         else
         {
-            GameOver2();
+            ShowGameOverPanel();
         }
     }
 
-    public void GameOver2()
+    public void ShowGameOverPanel()
     {
         uIMoreLive.GetComponent<UIMoreLive>().isShowVideo = false;
         playPanel.SetActive(false);
